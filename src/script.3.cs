@@ -278,10 +278,10 @@ public partial class script : MonoBehaviour
 				this.Fridge.Stop();
 				GameObject.Find("freeze").audio.Stop();
 				this.FridgeOn = false;
-				GameObject.Find("WaveTextJagoda").GetComponent<TextMesh>().text = this.wave.ToString();
+				GameObject.Find("WaveTextJagoda").GetComponent<TextMesh>().text = wave.ToString();
 				// The first wave of the easiest difficulty skips the darkening animation and
 				// carries on through the rest of this frame. Every other case returns here.
-				if (this.wave != 1 || this.difficulty != 1)
+				if (wave != 1 || difficulty != 1)
 				{
 					GameObject.Find("PravaPozadina2").animation["Zatamni"].time = 0f;
 					GameObject.Find("PravaPozadina2").animation["Zatamni"].speed = 1f;
@@ -2362,7 +2362,7 @@ public partial class script : MonoBehaviour
 						{
 							// Level number reported to the Android side: (difficulty-1)*20 + wave.
 							// For example, difficulty 2, wave 5 is level 25.
-							jo17.Call("KilledOnLevel", ((this.difficulty - 1) * 20 + this.wave));
+							jo17.Call("KilledOnLevel", ((difficulty - 1) * 20 + wave));
 						}
 						
 						play = false;
@@ -2460,7 +2460,7 @@ public partial class script : MonoBehaviour
 								using (AndroidJavaClass jc15 = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 								using (AndroidJavaObject jo18 = jc15.GetStatic<AndroidJavaObject>("currentActivity"))
 								{
-									jo18.Call("PassedLevel", ((this.difficulty - 1) * 20 + this.wave));
+									jo18.Call("PassedLevel", ((difficulty - 1) * 20 + wave));
 								}
                                 
 								this.BlenderOn = (this.FanOn = (this.FridgeOn = false));
@@ -2470,7 +2470,7 @@ public partial class script : MonoBehaviour
 								}
 								// A wave value of 0 is the tutorial. It repeats in place, and
 								// after its third clear the counter moves to wave 1.
-								if (this.wave != 0)
+								if (wave != 0)
 								{
 
 									if(wave == 1) {
@@ -2509,7 +2509,7 @@ public partial class script : MonoBehaviour
 									this.FridgeOn = false;
 									if (!this.replay)
 									{
-										this.wave++;
+										wave++;
 									}
 									else
 									{
@@ -2517,19 +2517,19 @@ public partial class script : MonoBehaviour
 									}
 									this.showWin = true;
 									this.ReduceHP(0f);
-									GameObject.Find("WaveTextJagoda").GetComponent<TextMesh>().text = this.wave.ToString();
-									if (this.wave > 0)
+									GameObject.Find("WaveTextJagoda").GetComponent<TextMesh>().text = wave.ToString();
+									if (wave > 0)
 									{
 										GameObject.Find("PravaPozadina2").animation["Zatamni"].time = 0f;
 										GameObject.Find("PravaPozadina2").animation["Zatamni"].speed = 1f;
 										GameObject.Find("PravaPozadina2").animation.Play("Zatamni");
 									}
 									// From wave 100 on, the alternate background is shown.
-									if (this.wave > 99)
+									if (wave > 99)
 									{
 										GameObject.Find("TronePozadina").renderer.enabled = true;
 									}
-									if (this.difficulty == 1 && this.wave == 2 && Loading.achievements[0] == 0)
+									if (difficulty == 1 && wave == 2 && Loading.achievements[0] == 0)
 									{
 										Loading.achievements[0] = 1;
 										Loading.syncAchivements[0] = false;
@@ -2544,7 +2544,7 @@ public partial class script : MonoBehaviour
 										this.novac.transform.particleSystem.Play();
 										this.points += 50;
 									}
-									if (this.wave == 60 && Loading.achievements[6] == 0)
+									if (wave == 60 && Loading.achievements[6] == 0)
 									{
 										Loading.achievements[6] = 1;
 										Loading.syncAchivements[6] = false;
@@ -2561,7 +2561,7 @@ public partial class script : MonoBehaviour
 									}
 									// Slot 9 is awarded when wave 101 is reached, which happens
 									// after clearing wave 100.
-									if (this.wave == 101 && Loading.achievements[9] != 1)
+									if (wave == 101 && Loading.achievements[9] != 1)
 									{
 										Loading.achievements[9] = 1;
 										Loading.syncAchivements[9] = false;
