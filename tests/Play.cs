@@ -32,3 +32,64 @@ static class Play
 		return game;
 	}
 }
+
+/// <summary>Input and engine events, in world coordinates of the play plane.</summary>
+static class Player
+{
+	/// <summary>The screen point the main camera shows the world point at.</summary>
+	public static Vector2 Screen(Vector3 world)
+	{
+		Camera camera = Camera.mainCamera;
+		Vector3 eye = camera.transform.position;
+		return new Vector2(((world.x - eye.x) / (camera.orthographicSize * camera.aspect) + 1) / 2 * UnityEngine.Screen.width,
+			((world.y - eye.y) / camera.orthographicSize + 1) / 2 * UnityEngine.Screen.height);
+	}
+
+	public static void Pointer(Vector3 world, bool held)
+	{
+		Vector2 point = Screen(world);
+		Engine.SetMouse(point.x, point.y, held);
+	}
+
+	public static void Press(Vector3 world) { Pointer(world, true); Engine.Frame(); }
+	public static void Release(Vector3 world) { Pointer(world, false); Engine.Frame(); }
+	public static void Click(Vector3 world) { Press(world); Release(world); }
+
+	/// <summary>Presses on the loop's start, drags once around the circle over some frames and releases.</summary>
+	public static void Loop(Vector3 center, float radius)
+	{
+		for (int i = 0; i <= 30; i++)
+		{
+			double angle = 2 * System.Math.PI * i / 30;
+			Pointer(center + new Vector3((float)System.Math.Cos(angle), (float)System.Math.Sin(angle), 0) * radius, true);
+			Engine.Frame();
+		}
+		Release(center + new Vector3(radius, 0, 0));
+	}
+
+	/// <summary>Places a button as the scene would: at a point, sized, on a layer, with its collider.</summary>
+	public static GameObject Button(string name, Vector3 position, int layer)
+	{
+		GameObject button = GameObject.Find(name);
+		button.transform.position = position;
+		button.transform.localScale = new Vector3(1, 1, 1);
+		button.layer = layer;
+		button.collider.enabled = true;
+		return button;
+	}
+
+	/// <summary>The engine's trigger event, from the zone of that name.</summary>
+	public static void Enter(GameObject body, string zone)
+	{
+		Engine.Send(body, "OnTriggerEnter", GameObject.Find(zone).collider);
+	}
+
+	/// <summary>An enemy made from the scene's prefab as Spawn makes one, on the board.</summary>
+	public static GameObject Add(script game, GameObject prefab, Vector3 position)
+	{
+		prefab.transform.position = position;
+		var enemy = (GameObject)UnityEngine.Object.Instantiate(prefab);
+		game.objects.Add(enemy);
+		return enemy;
+	}
+}
