@@ -20,10 +20,8 @@ public partial class script : MonoBehaviour {
             if(Loading.soundOn) GameObject.Find ("freeze").audio.Play ();
             GameObject.Find ("ledNaStolu").animation.Play ("Zaledjivanje");
             Fridge.Play ();
-            // Unlike the other loops this one has no null check, so a destroyed entry left in
-            // objects throws here.
             foreach (GameObject nemy in objects) {
-                nemy.GetComponent<enemy> ().FajerFridge ();
+                if(nemy != null) nemy.GetComponent<enemy> ().FajerFridge ();
             }
             // Fades the frost overlay in over five 0.1 s steps, from alpha 0.2 up to 0.7.
             yield return new WaitForSeconds(0.1f);

@@ -177,7 +177,10 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && !c.destroyed) Message(mb, name, arg);
 		}
 
-		static void LogException(Exception e) { Write("Error: " + e.GetType().Name + ": " + e.Message + Environment.NewLine + e.StackTrace); }
+		static void LogException(Exception e)
+		{
+			Write("Error: " + e.GetType().Name + ": " + e.Message + Environment.NewLine + (e.StackTrace ?? "").Split('\n')[0].TrimEnd());
+		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, string name)
 		{

@@ -51,7 +51,7 @@ namespace UnityEngine
 			copy.objectName = go.objectName + "(Clone)";
 			Debug.Log("Instantiate " + copy.objectName);
 			foreach (var pair in map)
-				if (pair.Value is Component c) c.CopyFieldsFrom((Component)pair.Key, map);
+				if (pair.Value is Component c && !(c is Transform)) c.CopyFieldsFrom((Component)pair.Key, map);
 			var added = new List<GameObject>();
 			copy.AddToScene(added);
 			foreach (GameObject o in added)
