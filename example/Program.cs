@@ -47,7 +47,7 @@ public static class Program
 		Engine.PrefsPath = prefsPath;
 		PlayerPrefs.SetInt("difficulty", difficulty);
 		// At each start the first scene's loader reads the settings and achievements from the prefs.
-		typeof(Loading).TypeInitializer.Invoke(null, null);
+		Loading.Load();
 		script game = null;
 		Engine.LoadScene(() =>
 		{

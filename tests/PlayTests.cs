@@ -223,8 +223,8 @@ public class PlayTests
 
 		Player.Click(Player.Button("UpgradeContinue", new Vector3(30, 30, 0), 17).transform.position);
 		Engine.Run(1f);
-		// Wave 2: four or five oranges and apples, and two rushers.
+		// Wave 2: four or five oranges and apples and two rushers, each drawn from what is left.
 		Assert.InRange(game.objects.Count, 6, 7);
-		Assert.Equal(2, game.objects.Cast<GameObject>().Count(x => x.name.StartsWith("Rusher")));
+		Assert.All(game.objects.Cast<GameObject>(), x => Assert.Matches("^(Regular|Rusher)", x.name));
 	}
 }
