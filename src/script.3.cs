@@ -949,6 +949,15 @@ public partial class script : MonoBehaviour
 											}
 											this.AnimateButton1(GameObject.Find("Meni buy3"), 1);
 										}
+										if (pressed == "YES")
+										{
+											this.ClickedOn = "YES";
+											if (Loading.soundOn)
+											{
+												GameObject.Find("klik").audio.Play();
+											}
+											this.AnimateButton1(GameObject.Find("YES"), 1);
+										}
 										if (pressed == "YES2")
 										{
 											this.ClickedOn = "YES2";

@@ -11,18 +11,51 @@ static class Play
 	}
 
 	/// <summary>A prefs file with saved progress at the wave given, past the tutorial.</summary>
-	public static string SavedPrefs(int difficulty, int wave)
+	public static string SavedPrefs(int difficulty, int wave, int points = 0, float life = 50)
 	{
 		string path = FreshPrefs();
 		Engine.PrefsPath = path;
-		PlayerPrefs.SetFloat("life", 50); PlayerPrefs.SetFloat("Maxlife", 50);
+		PlayerPrefs.SetFloat("life", life); PlayerPrefs.SetFloat("Maxlife", 50);
 		PlayerPrefs.SetInt("bubbleNumber", 1); PlayerPrefs.SetInt("bubbledEnemys", 2);
-		PlayerPrefs.SetInt("points", 0); PlayerPrefs.SetInt(difficulty + "wave", wave);
+		PlayerPrefs.SetInt("points", points); PlayerPrefs.SetInt(difficulty + "wave", wave);
 		PlayerPrefs.SetFloat("FanTime", 1.3f); PlayerPrefs.SetFloat("FridgeTime", 2f);
 		PlayerPrefs.SetInt("numberRitnutih", 5); PlayerPrefs.SetFloat("regen", 0.5f);
 		PlayerPrefs.SetInt("PassedTutorail", 1);
 		PlayerPrefs.Save();
 		return path;
+	}
+
+	public static readonly Vector3 FridgeButton = new Vector3(20, 20, 0), FanButton = new Vector3(22, 20, 0), BlenderButton = new Vector3(24, 20, 0);
+
+	/// <summary>The power buttons on their layer, as the scene places them.</summary>
+	public static void PowerButtons()
+	{
+		Player.Button("dugme frizider", FridgeButton, 17);
+		Player.Button("dugme duvaljka", FanButton, 17);
+		Player.Button("dugme blender", BlenderButton, 17);
+	}
+
+	/// <summary>
+	/// Plays the tutorial from its first enemy: traps and blends it, then fires the blender, the fan
+	/// and the fridge, each on its own step's board; after each step it hands over the step reached.
+	/// </summary>
+	public static void Tutorial(script game, Action<int> step)
+	{
+		PowerButtons();
+		GameObject orange = (GameObject)game.objects[0];
+		Player.Loop(orange.transform.position, 1.5f);
+		Player.Enter(GameObject.Find("bubble(Clone)"), "BlenderTop");
+		Player.Enter(orange, "BlenderBotom");
+		Engine.Run(0.5f);
+		step(1);
+		Player.Click(BlenderButton);
+		Engine.Run(3f);
+		step(2);
+		Player.Click(FanButton);
+		Engine.Run(4f);
+		step(3);
+		Player.Click(FridgeButton);
+		Engine.Run(4.5f);
 	}
 
 	public static script Start(string prefs, int difficulty, float seconds = 2f)

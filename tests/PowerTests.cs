@@ -4,15 +4,8 @@ using Xunit;
 
 public class PowerTests
 {
-	static readonly Vector3 FridgeButton = new Vector3(20, 20, 0), FanButton = new Vector3(22, 20, 0), BlenderButton = new Vector3(24, 20, 0);
-
-	/// <summary>The power buttons on their layer, as the scene places them.</summary>
-	static void Buttons()
-	{
-		Player.Button("dugme frizider", FridgeButton, 17);
-		Player.Button("dugme duvaljka", FanButton, 17);
-		Player.Button("dugme blender", BlenderButton, 17);
-	}
+	static readonly Vector3 FridgeButton = Play.FridgeButton, FanButton = Play.FanButton, BlenderButton = Play.BlenderButton;
+	static void Buttons() { Play.PowerButtons(); }
 
 	/// <summary>Enemies of the wave moved to the floor at the x given, walking toward the blender; their
 	/// ice overlay (child 1) hidden, as in the prefab.</summary>
@@ -101,29 +94,13 @@ public class PowerTests
 	public void TheTutorialTeachesTrappingBlendingAndEachPowerThenStartsWaveOne()
 	{
 		script game = Play.Start(Play.FreshPrefs(), 1);
-		Buttons();
-		GameObject orange = game.objects.Cast<GameObject>().Single();
-		Player.Loop(orange.transform.position, 1.5f);
-		GameObject bubble = GameObject.Find("bubble(Clone)");
-		Assert.Equal(bubble.transform.GetChild(0), orange.transform.parent);
-		Player.Enter(bubble, "BlenderTop");
-		Player.Enter(orange, "BlenderBotom");
-		Engine.Run(0.5f);
-		Assert.Equal(1, game.tutorialNumb);
-		Assert.Equal(4, game.objects.Count);
-
-		Player.Click(BlenderButton);
-		Engine.Run(3f);
-		Assert.Equal(2, game.tutorialNumb);
-		Assert.Equal(3, game.objects.Count);
-
-		Player.Click(FanButton);
-		Engine.Run(4f);
-		Assert.Equal(3, game.tutorialNumb);
-		Assert.Equal(3, game.objects.Count);
-
-		Player.Click(FridgeButton);
-		Engine.Run(4.5f);
+		// Each step's board: the blender's four enemies, the fan's three, the fridge's three.
+		int[] board = { 0, 4, 3, 3 };
+		Play.Tutorial(game, step =>
+		{
+			Assert.Equal(step, game.tutorialNumb);
+			Assert.Equal(board[step], game.objects.Count);
+		});
 		Assert.Equal(4, game.tutorialNumb);
 		Assert.Equal(1, script.wave);
 		Assert.InRange(game.objects.Count, 4, 5);
