@@ -107,11 +107,10 @@ namespace UnityEngine
 			keysWereHeld = new HashSet<KeyCode>(keysHeld);
 		}
 
-		/// <summary>Runs frames until the given seconds of game time have passed.</summary>
+		/// <summary>Runs the frames of that many seconds, at 60 a second.</summary>
 		public static void Run(float seconds)
 		{
-			double end = Time.now + seconds - 1e-6;
-			while (Time.now < end) Frame();
+			for (int frames = (int)Math.Round(seconds / FrameSeconds); frames > 0; frames--) Frame();
 		}
 
 		internal static void Write(string line)
