@@ -52,7 +52,7 @@ public partial class script : MonoBehaviour
 			// reaches the current Android activity, so it only works in an Android player.
 			using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
 				using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")){
-					jo.Call("BoughtInApp", "50000");
+					jo.Call("BoughtInApp", "5000");
 				}
 			}
 		}
@@ -61,7 +61,7 @@ public partial class script : MonoBehaviour
 			novac.particleSystem.Play();
 			GameObject.Find("PointsText").renderer.material.mainTexture = Resources.Load("+5000") as Texture;
 			GameObject.Find("PointsText").animation.Play();
-			points += 12000;
+			points += 15000;
 			using(AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")){
 				using(AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")){
 					jo.Call("BoughtInApp", "50000");
