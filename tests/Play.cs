@@ -5,21 +5,24 @@ using UnityEngine;
 /// <summary>Drives the example's game scene as a player and the engine would.</summary>
 static class Play
 {
+	// Each test's run repeats: Random starts from the same seed at every start.
+	static Play() { Engine.Seed = 7; }
+
 	public static string FreshPrefs()
 	{
 		return Path.Combine(Path.GetTempPath(), "game-prefs-" + Guid.NewGuid().ToString("N") + ".txt");
 	}
 
 	/// <summary>A prefs file with saved progress at the wave given, past the tutorial.</summary>
-	public static string SavedPrefs(int difficulty, int wave, int points = 0, float life = 50)
+	public static string SavedPrefs(int difficulty, int wave, int points = 0, float life = 50, float regen = 0.5f)
 	{
 		string path = FreshPrefs();
 		Engine.PrefsPath = path;
-		PlayerPrefs.SetFloat("life", life); PlayerPrefs.SetFloat("Maxlife", 50);
+		PlayerPrefs.SetFloat("life", life); PlayerPrefs.SetFloat("Maxlife", System.Math.Max(life, 50));
 		PlayerPrefs.SetInt("bubbleNumber", 1); PlayerPrefs.SetInt("bubbledEnemys", 2);
 		PlayerPrefs.SetInt("points", points); PlayerPrefs.SetInt(difficulty + "wave", wave);
 		PlayerPrefs.SetFloat("FanTime", 1.3f); PlayerPrefs.SetFloat("FridgeTime", 2f);
-		PlayerPrefs.SetInt("numberRitnutih", 5); PlayerPrefs.SetFloat("regen", 0.5f);
+		PlayerPrefs.SetInt("numberRitnutih", 5); PlayerPrefs.SetFloat("regen", regen);
 		PlayerPrefs.SetInt("PassedTutorail", 1);
 		PlayerPrefs.Save();
 		return path;

@@ -24,7 +24,8 @@ namespace UnityEngine
 		internal static HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysWereHeld = new HashSet<KeyCode>();
 		internal static List<Touch> touches = new List<Touch>();
 
-		public const float FrameSeconds = 1f / 60f;
+		/// <summary>The length of a frame: 60 frames a second unless the host says otherwise.</summary>
+		public static float FrameSeconds = 1f / 60f;
 		public static int FrameCount { get; private set; }
 		public static readonly List<string> Log = new List<string>();
 		public static readonly List<string> AndroidCalls = new List<string>();
@@ -51,7 +52,12 @@ namespace UnityEngine
 			mouse = Vector3.zero; mouseHeld = mouseWasHeld = false;
 			keysHeld.Clear(); keysWereHeld.Clear(); touches.Clear();
 			GUI.enabled = true;
+			FrameSeconds = 1f / 60f;
+			Random.source = new System.Random(Seed);
 		}
+
+		/// <summary>The seed Random starts from at each Clear, so that a run can be repeated.</summary>
+		public static int Seed = Environment.TickCount;
 
 		/// <summary>Builds a scene as a scene load does: every script's Awake runs once all its objects and fields are set.</summary>
 		public static void LoadScene(Action build)
