@@ -74,8 +74,9 @@ public static class Program
 			GameObject startUpPrefab = Engine.Prefab("StartUpGameObject");
 			startUpPrefab.AddComponent<startUp>();
 			UnityEngine.Object.Instantiate(startUpPrefab);
-			new GameObject("HUDFPS").AddComponent<GUIText>();
-			GameObject.Find("HUDFPS").AddComponent<HUDFPS>();
+			var readout = new GameObject("HUDFPS");
+			readout.AddComponent<GUIText>();
+			readout.AddComponent<HUDFPS>();
 			new GameObject("text").AddComponent<text>();
 			new GameObject("tutorijal").AddComponent<tutorijal>();
 			new GameObject("zona").AddComponent<zona>();

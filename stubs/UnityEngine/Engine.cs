@@ -93,8 +93,6 @@ namespace UnityEngine
 			touches.Add(new Touch { phase = phase, deltaPosition = delta });
 		}
 
-		public static void ClearTouches() { touches.Clear(); }
-
 		/// <summary>One frame: Start for new scripts, Update, due Invokes, coroutines, OnGUI, then destroys.</summary>
 		public static void Frame()
 		{

@@ -20,7 +20,7 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4 }
-	public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
+	public enum RuntimePlatform { Android = 11 }
 
 	public struct Touch
 	{
