@@ -201,12 +201,10 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { Alive(); return owner; } }
 		public Transform transform { get { Alive(); return owner.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
 		public Renderer renderer { get { return gameObject.renderer; } }
