@@ -155,8 +155,7 @@ public class EnemyTests
 	public void ABubbleLeavingTheBoardBurstsButInTheTutorialComesBackAndTheFrontStopsAHeldOne()
 	{
 		script game = Play.Start(Play.SavedPrefs(1, 1), 1);
-		game.bubble.layer = 20;
-		game.bubble.collider.enabled = true;
+		Play.BubbleOnItsLayer(game);
 		GameObject orange = (GameObject)game.objects[0];
 		orange.transform.position = new Vector3(0, 3, 0);
 		Player.Loop(orange.transform.position, 1f);

@@ -16,14 +16,6 @@ public class MenuTests
 	static Vector3 Spot(string name) { return new Vector3(30 + 2 * System.Array.IndexOf(Pause, name), 30, 0); }
 	static void Click(string name) { Player.Click(Spot(name)); }
 
-	static void Escape()
-	{
-		Engine.SetKey(KeyCode.Escape, true);
-		Engine.Frame();
-		Engine.SetKey(KeyCode.Escape, false);
-		Engine.Frame();
-	}
-
 	[Fact]
 	public void PauseStopsTimeUntilResumeAndItsSoundAndMusicSettingsAreKept()
 	{
@@ -42,7 +34,7 @@ public class MenuTests
 		Click("PauseResume");
 		Assert.Equal(1f, Time.timeScale);
 
-		Escape();
+		Player.Escape();
 		Assert.Equal(0f, Time.timeScale);
 		Click("PauseMainMenu");
 		Assert.Equal(1f, Time.timeScale);
@@ -96,7 +88,7 @@ public class MenuTests
 		Assert.Empty(Engine.OpenedUrls);
 
 		Play.Start(Play.SavedPrefs(1, 15), 1);
-		Escape();
+		Player.Escape();
 		Assert.Equal(15, PlayerPrefs.GetInt("rate"));
 	}
 

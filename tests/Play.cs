@@ -30,6 +30,13 @@ static class Play
 
 	public static readonly Vector3 FridgeButton = new Vector3(20, 20, 0), FanButton = new Vector3(22, 20, 0), BlenderButton = new Vector3(24, 20, 0);
 
+	/// <summary>The bubble prefab on the bubbles' layer with its collider, as the scene's prefab is.</summary>
+	public static void BubbleOnItsLayer(script game)
+	{
+		game.bubble.layer = 20;
+		game.bubble.collider.enabled = true;
+	}
+
 	/// <summary>The power buttons on their layer, as the scene places them.</summary>
 	public static void PowerButtons()
 	{
@@ -85,6 +92,15 @@ static class Player
 	{
 		Vector2 point = Screen(world);
 		Engine.SetMouse(point.x, point.y, held);
+	}
+
+	/// <summary>Escape pressed in one frame and let go in the next.</summary>
+	public static void Escape()
+	{
+		Engine.SetKey(KeyCode.Escape, true);
+		Engine.Frame();
+		Engine.SetKey(KeyCode.Escape, false);
+		Engine.Frame();
 	}
 
 	public static void Press(Vector3 world) { Pointer(world, true); Engine.Frame(); }

@@ -40,11 +40,10 @@ public class PlayTests
 		Assert.Null(melon.transform.parent);
 	}
 
-	/// <summary>A loop around (0..1, 3); the bubble is on the bubbles' layer as the scene's prefab is.</summary>
+	/// <summary>A loop around (0..1, 3), the bubble on its layer.</summary>
 	static GameObject Trap(script game)
 	{
-		game.bubble.layer = 20;
-		game.bubble.collider.enabled = true;
+		Play.BubbleOnItsLayer(game);
 		Player.Loop(new Vector3(0.5f, 3, 0), 1.8f);
 		return Bubble();
 	}
@@ -194,10 +193,7 @@ public class PlayTests
 		game = Play.Start(prefs, 1);
 		game.SendMessage("ReduceHP", 50f);
 		Engine.Frame();
-		Engine.SetKey(KeyCode.Escape, true);
-		Engine.Frame();
-		Engine.SetKey(KeyCode.Escape, false);
-		Engine.Frame();
+		Player.Escape();
 		Assert.Equal("FirstScene", Engine.LoadedLevel);
 		Engine.PrefsPath = prefs;
 		Assert.Equal(50f, PlayerPrefs.GetFloat("life"));

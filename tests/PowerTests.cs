@@ -4,8 +4,6 @@ using Xunit;
 
 public class PowerTests
 {
-	static readonly Vector3 FridgeButton = Play.FridgeButton, FanButton = Play.FanButton, BlenderButton = Play.BlenderButton;
-	static void Buttons() { Play.PowerButtons(); }
 
 	/// <summary>Enemies of the wave moved to the floor at the x given, walking toward the blender; their
 	/// ice overlay (child 1) hidden, as in the prefab.</summary>
@@ -27,7 +25,7 @@ public class PowerTests
 	public void TheFridgeFreezesTheEnemiesOnTheLeftOncePerWaveEvenWithAnExplodedTomatoAround()
 	{
 		script game = Play.Start(Play.SavedPrefs(1, 1), 1);
-		Buttons();
+		Play.PowerButtons();
 		GameObject tomato = Player.Add(game, game.Paradajz, new Vector3(-20, 3, 0));
 		Engine.Frame();
 		Player.Enter(tomato, "zonaEnemysEnd");
@@ -36,7 +34,7 @@ public class PowerTests
 		Assert.Contains(tomato, game.objects.Cast<GameObject>());
 
 		GameObject[] e = OnFloor(game, -6, 0);
-		Player.Click(FridgeButton);
+		Player.Click(Play.FridgeButton);
 		float x = e[0].transform.position.x;
 		Engine.Run(1f);
 		Assert.True(Iced(e[0]));
@@ -50,7 +48,7 @@ public class PowerTests
 		Assert.False(GameObject.Find("freeze").audio.isPlaying);
 		Assert.False(GameObject.Find("led partikli").particleSystem.isPlaying);
 
-		Player.Click(FridgeButton);
+		Player.Click(Play.FridgeButton);
 		Engine.Run(0.5f);
 		Assert.False(Iced(e[0]));
 		Assert.False(GameObject.Find("led partikli").particleSystem.isPlaying);
@@ -60,9 +58,9 @@ public class PowerTests
 	public void TheFanBlowsTheFreeEnemiesBackForItsTime()
 	{
 		script game = Play.Start(Play.SavedPrefs(1, 1), 1);
-		Buttons();
+		Play.PowerButtons();
 		GameObject[] e = OnFloor(game, 0);
-		Player.Click(FanButton);
+		Player.Click(Play.FanButton);
 		Assert.True(game.FanOn);
 		Engine.Run(1f);
 		Assert.True(e[0].transform.position.x < -1);
@@ -74,7 +72,7 @@ public class PowerTests
 	public void TheBlenderKicksTheNearEnemiesUpToItsLimit()
 	{
 		script game = Play.Start(Play.SavedPrefs(1, 1), 1);
-		Buttons();
+		Play.PowerButtons();
 		GameObject[] e = game.objects.Cast<GameObject>().ToArray();
 		GameObject far = e[0];
 		far.transform.position = new Vector3(-4, 3, 0);
@@ -84,7 +82,7 @@ public class PowerTests
 			near.transform.position = new Vector3(-2 + i * 0.3f, 3, 0);
 		}
 		Engine.Frame();
-		Player.Click(BlenderButton);
+		Player.Click(Play.BlenderButton);
 		var thrown = game.objects.Cast<GameObject>().Where(x => x.rigidbody.velocity.y >= 10).ToList();
 		Assert.Equal(game.numberRitnutih, thrown.Count);
 		Assert.DoesNotContain(far, thrown);
