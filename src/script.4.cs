@@ -184,8 +184,7 @@ public partial class script : MonoBehaviour
 		numberRitnutih=5;
 		wave=1;
 
-		// Points are reset to 88888888, and this value is also saved and kept as startPoints.
-		points=88888888;
+		points=0;
 		regen=0.5f;
 		bubbleNumber=1;
 				

@@ -57,12 +57,16 @@ public class ShopTests
 		Play.Tutorial(game, step => { });
 		foreach (GameObject fruit in game.objects.Cast<GameObject>().ToList()) Player.Enter(fruit, "BlenderBotom");
 		Engine.Run(1f);
+		// A new game's coins are what the tutorial and wave 1 earned: enough for the first bubble.
+		int coins = game.points;
+		Assert.InRange(coins, 100, 499);
 		Buttons();
 		Buy("UpgradeFruit");
-		Assert.Equal(2, game.bubbledEnemys);
+		Assert.Equal("", Text("SomeText1"));
 		Buy("UpgradeBubble");
+		Assert.Equal(coins - 100, game.points);
 		Buy("UpgradeFruit");
-		Assert.Equal(3, game.bubbledEnemys);
+		Assert.Equal("You need at least 500 coins\nto upgrade your Bubble size. ", Text("SomeText1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("PassedTutorail"));
 
 		// Too few points: the dialog says what is needed and nothing changes; YES closes it.

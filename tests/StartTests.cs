@@ -9,6 +9,7 @@ public class StartTests
 	{
 		script game = Play.Start(Play.FreshPrefs(), 1);
 		Assert.Equal(0, script.wave);
+		Assert.Equal(0, game.points);
 		GameObject first = Assert.Single(game.objects.Cast<GameObject>());
 		Assert.Equal("RegularNa(Clone)", first.name);
 		Assert.True(first.GetComponent<enemy>().speed > 0);
