@@ -66,6 +66,8 @@ public static class Program
 				GameObject asset = Engine.Prefab(prefab.name);
 				if (prefab.script != null) asset.AddComponent(prefab.script);
 				if (prefab.script != null && prefab.script.IsSubclassOf(typeof(enemy))) asset.AddComponent<Rigidbody>();
+				// The bubble prefab lies on the bubbles' layer, with its collider.
+				if (field.Name == "bubble") { asset.layer = 20; asset.AddComponent<Collider>(); }
 				field.SetValue(game, asset);
 			}
 			// The juice gauge scales the pivot that holds the juice.

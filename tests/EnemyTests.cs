@@ -155,7 +155,6 @@ public class EnemyTests
 	public void ABubbleLeavingTheBoardBurstsButInTheTutorialComesBackAndTheFrontStopsAHeldOne()
 	{
 		script game = Play.Start(Play.SavedPrefs(1, 1), 1);
-		Play.BubbleOnItsLayer(game);
 		GameObject orange = (GameObject)game.objects[0];
 		orange.transform.position = new Vector3(0, 3, 0);
 		Player.Loop(orange.transform.position, 1f);

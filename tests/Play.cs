@@ -30,13 +30,6 @@ static class Play
 
 	public static readonly Vector3 FridgeButton = new Vector3(20, 20, 0), FanButton = new Vector3(22, 20, 0), BlenderButton = new Vector3(24, 20, 0);
 
-	/// <summary>The bubble prefab on the bubbles' layer with its collider, as the scene's prefab is.</summary>
-	public static void BubbleOnItsLayer(script game)
-	{
-		game.bubble.layer = 20;
-		game.bubble.collider.enabled = true;
-	}
-
 	/// <summary>The power buttons on their layer, as the scene places them.</summary>
 	public static void PowerButtons()
 	{

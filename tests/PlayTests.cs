@@ -40,10 +40,9 @@ public class PlayTests
 		Assert.Null(melon.transform.parent);
 	}
 
-	/// <summary>A loop around (0..1, 3), the bubble on its layer.</summary>
+	/// <summary>A loop around (0..1, 3).</summary>
 	static GameObject Trap(script game)
 	{
-		Play.BubbleOnItsLayer(game);
 		Player.Loop(new Vector3(0.5f, 3, 0), 1.8f);
 		return Bubble();
 	}
