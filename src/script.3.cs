@@ -2394,7 +2394,7 @@ public partial class script : MonoBehaviour
 						{
 							// Every enemy still alive is told the game has ended, passing whether
 							// the fridge light is lit.
-							drugo.GetComponent<enemy>().Bools(true,false,true,Ledd.color.a==0?false:true);
+							if (drugo != null) drugo.GetComponent<enemy>().Bools(true,false,true,Ledd.color.a==0?false:true);
 						}
 					}
 					else
@@ -2412,7 +2412,7 @@ public partial class script : MonoBehaviour
 							int remainingEnemies = 0;
 							foreach (GameObject enemyObject in this.objects)
 							{
-								if (enemyObject.name != "OrahPrefab(Clone)")
+								if (enemyObject != null && enemyObject.name != "OrahPrefab(Clone)")
 								{
 									remainingEnemies++;
 								}

@@ -125,6 +125,14 @@ public class EnemyTests
 		Engine.Run(0.2f);
 		Assert.False(tomato);
 		Assert.Equal(187f, game.life);
+
+		// The destroyed tomato stays listed: the count of remaining enemies and game over pass it.
+		GameObject after = Enemy(game, game.Regular);
+		Engine.Run(2f);
+		game.SendMessage("ReduceHP", 200f);
+		Engine.Frame();
+		Assert.True(after.GetComponent<enemy>().caught);
+		Assert.DoesNotContain(Engine.Log, line => line.Contains("MissingReferenceException"));
 	}
 
 	[Fact]

@@ -148,13 +148,14 @@ public class MenuTests
 		Assert.Equal(points + 20000, game.points);
 		Engine.Run(6f);
 		Assert.Equal(1, Loading.achievements[9]);
-		Assert.Equal(points + 25000, game.points);
+		// The ending destroys the rest, so wave 100 clears too: its life bonus (50) and wave 101's award.
+		Assert.Equal(points + 30050, game.points);
 		Assert.Null(Engine.LoadedLevel);
 		Engine.SetMouse(100, 100, true);
 		Engine.Frame();
 		Assert.Equal("FirstScene", Engine.LoadedLevel);
 		Engine.PrefsPath = prefs;
-		Assert.Equal(points + 25000, PlayerPrefs.GetInt("points"));
+		Assert.Equal(points + 30050, PlayerPrefs.GetInt("points"));
 		Assert.Equal("1", PlayerPrefs.GetString("achievements").Split('|')[9]);
 	}
 }
