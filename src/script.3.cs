@@ -2212,6 +2212,7 @@ public partial class script : MonoBehaviour
 																					GameObject.Find("BlackPozadina").animation["black"].time = 0f;
 																					GameObject.Find("BlackPozadina").animation["black"].speed = 1f;
 																					GameObject.Find("BlackPozadina").animation.Play("black");
+																					GameObject.Find("SomeText1").transform.GetComponent<TextMesh>().text = "You need at least 20 coins\nto repair your Blender.";
 																					GameObject.Find("RESET YES NO").animation["Confirm2"].time = 0f;
 																					GameObject.Find("RESET YES NO").animation["Confirm2"].speed = 1f;
 																					GameObject.Find("RESET YES NO").animation.Play();

@@ -69,18 +69,20 @@ public class ShopTests
 		Assert.Equal("You need at least 500 coins\nto upgrade your Bubble size. ", Text("SomeText1"));
 		Assert.Equal(1, PlayerPrefs.GetInt("PassedTutorail"));
 
-		// Too few points: the dialog says what is needed and nothing changes; YES closes it.
-		game = Play.Start(Play.SavedPrefs(1, 2, 300), 1);
+		// Too few points: each dialog says what is needed and nothing changes; YES closes it.
+		game = Play.Start(Play.SavedPrefs(1, 2, 265, 40), 1);
 		Buttons();
 		Buy("UpgradeFruit");
 		Assert.Equal("You need at least 500 coins\nto upgrade your Bubble size. ", Text("SomeText1"));
 		Assert.Equal(2, game.bubbledEnemys);
-		Assert.Equal(300, game.points);
+		Assert.Equal(265, game.points);
 		Player.Press(Spot(20));
 		Assert.Equal(new Vector3(0.9f, 0.9f, 1f), GameObject.Find("YES").transform.localScale);
 		Player.Release(Spot(20));
 		Buy("UpgradeFridge");
 		Assert.Equal(2.4f, game.FridgeTime, 4);
-		Assert.Equal(50, game.points);
+		Assert.Equal(15, game.points);
+		Buy("UpgradeRepair");
+		Assert.Equal("You need at least 20 coins\nto repair your Blender.", Text("SomeText1"));
 	}
 }
