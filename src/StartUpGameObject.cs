@@ -99,8 +99,8 @@ public class StartUpGameObject : MonoBehaviour {
 		string fish_str = "Buy Fish";
 		string app_str = "Buy Full App";
 
-		// Both prices must be present before the buttons are enabled, so the click handler below
-		// can read _priceFish.Value.
+		// Both prices must be present before the buttons are enabled, so the click handlers below
+		// can read _priceFish.Value and _priceApp.Value.
 		if(_priceApp!=null && _priceFish!=null)
 		{
 			GUI.enabled = true;
@@ -122,6 +122,15 @@ public class StartUpGameObject : MonoBehaviour {
 				_elriNixPage.ShowPageAsync("StartUpGameObject","ShowPageReciever");		     
 			}
 		} 
+		// The full app is offered until it is licensed.
+		if(_appLicensed != true && GUI.Button(new Rect(140, 310, 505-260, 355-295), app_str)){
+
+			if (Application.platform == RuntimePlatform.Android){
+
+				_elriNixPage.SetConsumableProduct (_UpgradeProductID,"Full App","Unlock the full app",_priceApp.Value);
+				_elriNixPage.ShowPageAsync("StartUpGameObject","ShowPageReciever");
+			}
+		}
 		GUI.contentColor = Color.white;
 
 		// GetKey stays true for every frame the key is held, and OnGUI runs several times per

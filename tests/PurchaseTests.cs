@@ -51,12 +51,15 @@ public class PurchaseTests
 		return typeof(StartUpGameObject).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(shop);
 	}
 
-	static void ClickFish()
+	// The buttons' rects, from the top of the screen: the fish's (140, 250, 245, 60), the full app's just below.
+	static void ClickFish() { ClickAt(280); }
+	static void ClickApp() { ClickAt(340); }
+
+	static void ClickAt(float top)
 	{
-		// The button's rect is (140, 250, 245, 60) from the top of the screen.
-		Engine.SetMouse(200, Screen.height - 280, true);
+		Engine.SetMouse(200, Screen.height - top, true);
 		Engine.Frame();
-		Engine.SetMouse(200, Screen.height - 280, false);
+		Engine.SetMouse(200, Screen.height - top, false);
 		Engine.Frame();
 	}
 
@@ -77,9 +80,20 @@ public class PurchaseTests
 		ClickFish();
 		Assert.Contains(Engine.Log, line => line.Contains("amount:120 productId:fish_id"));
 		Assert.Equal(false, Field("_appLicensed"));
+	}
 
-		shop.SendMessage("ShowPageReciever", "{\"responseType\":\"PurchaseSucceeded\",\"productId\":\"upgrade_id\",\"productName\":\"Full App\",\"amount\":3,\"transactionId\":\"t1\"}");
-		Assert.Equal(true, Field("_appLicensed"));
+	[Fact]
+	public void TheFullAppIsOfferedAtItsRecommendedPriceUntilAPaidPageLicensesIt()
+	{
+		Play.Start(Play.FreshPrefs(), 1);
+		ClickApp();
+		Assert.Contains("ELRINIX: ShowPageReciever() recieved: {\"responseType\":\"Close\"}", Engine.Log);
+		ElriNixPage.PayNextPage();
+		ClickApp();
+		Assert.Contains(Engine.Log, line => line.Contains("amount:2 productId:upgrade_id"));
+		int seen = Engine.Log.Count;
+		ClickApp();
+		Assert.DoesNotContain(Engine.Log.Skip(seen), line => line.Contains("ShowPageReciever"));
 	}
 
 	[Fact]
