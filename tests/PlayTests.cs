@@ -41,7 +41,7 @@ public class PlayTests
 	}
 
 	/// <summary>A loop around (0..1, 3).</summary>
-	static GameObject Trap(script game)
+	static GameObject Trap()
 	{
 		Player.Loop(new Vector3(0.5f, 3, 0), 1.8f);
 		return Bubble();
@@ -50,7 +50,7 @@ public class PlayTests
 	static GameObject[] Trapped(script game)
 	{
 		GameObject[] e = Place(game, new Vector3(0, 3, 0), new Vector3(1, 3, 0));
-		Trap(game);
+		Trap();
 		return e;
 	}
 
@@ -104,7 +104,7 @@ public class PlayTests
 		GameObject orange = Place(game, new Vector3(0, 3, 0))[0];
 		GameObject nut = Player.Add(game, game.Orah, new Vector3(1, 3, 0));
 		Engine.Frame();
-		GameObject bubble = Trap(game);
+		GameObject bubble = Trap();
 		Player.Press(bubble.transform.position);
 		for (int i = 0; i < 40; i++) { Player.Pointer(new Vector3(-12, 3, 0), true); Engine.Frame(); }
 		Engine.SetTouch(TouchPhase.Moved, new Vector2(12, 6));
