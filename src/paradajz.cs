@@ -101,6 +101,7 @@ public class paradajz : enemy
 				freezed=true;
 				CancelInvoke("Hit");
 				StopCoroutine("HitAnim");
+				StopCoroutine("JumpYouCrazyTommato");
 				StartCoroutine("JumpYouCrazyTommato");
 				myTransform.GetChild(0).renderer.enabled=true;
 			}

@@ -111,6 +111,25 @@ public class EnemyTests
 		Assert.InRange(tomato.rigidbody.velocity.y, 7, 15);
 		Assert.False(tomato.GetComponent<enemy>().pod);
 
+		// Frozen and thawed, it still jumps on one loop: never twice within 0.8 s (a wait of
+		// 0.4 to 0.7 s, then 0.4 s crouched).
+		Play.PowerButtons();
+		tomato.transform.position = new Vector3(-10, 3, 0);
+		Player.Enter(tomato, "pod");
+		Player.Click(Play.FridgeButton);
+		Assert.True(tomato.transform.GetChild(0).renderer.enabled);
+		Engine.Run(4f);
+		float jumped = 0;
+		for (int frame = 0; frame < 1200; frame++)
+		{
+			Engine.Frame();
+			if (tomato.GetComponent<enemy>().pod) continue;
+			Assert.InRange(Time.time - jumped, 0.8f, 100f);
+			jumped = Time.time;
+			Player.Enter(tomato, "pod");
+		}
+		Assert.True(jumped > 0);
+
 		Player.Enter(tomato, "pod");
 		int total = game.numberTotal;
 		Player.Enter(tomato, "zonaEnemysEnd");
