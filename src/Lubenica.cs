@@ -7,8 +7,8 @@ public class Lubenica : enemy
 	
 	protected override void setStart()
 	{
-		// From wave 60 on every animation call is skipped, so the model is stopped once here and
-		// stays still.
+		// From wave 60 on every animation call but the strike's is skipped, so the model is
+		// stopped once here.
 		if (script.wave > 59)
 		{
 			myTransform.GetChild(0).GetChild(0).animation.Stop();
@@ -97,6 +97,7 @@ public class Lubenica : enemy
 			shoot = false;
 			CancelInvoke("Hit");
 			StopCoroutine("HitAnim");
+			if(script.wave < 60)
 			myTransform.GetChild(0).GetChild(0).animation.Play("lubenica trci", PlayMode.StopAll);
 			yield return new WaitForSeconds(0.5f);
 			yield return new WaitForSeconds(2f);

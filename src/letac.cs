@@ -156,6 +156,7 @@ public class letac : enemy
 		shoot = true;
 		gameObject.rigidbody.useGravity = false;
 		gameObject.rigidbody.velocity = Vector3.zero;
+		CancelInvoke("fireWeapon");
 		InvokeRepeating("fireWeapon",1, 2);
 		}
 		else
@@ -187,6 +188,7 @@ public class letac : enemy
 			gameObject.rigidbody.useGravity = false;
 			gameObject.rigidbody.velocity = Vector3.zero;
 			// Fires at once, then every 2 seconds.
+			CancelInvoke("fireWeapon");
 			InvokeRepeating("fireWeapon",0, 2);
 		}
 		

@@ -233,6 +233,7 @@ public class paradajz : enemy
 				}
 				rigidbody.constraints = RigidbodyConstraints.FreezeRotation;
 				
+				if(script.wave < 60)
 				myTransform.GetChild (1).GetChild (0).animation.Play("narandza trci",PlayMode.StopAll);
 			}
 			if(c.name == "pod")

@@ -56,6 +56,7 @@ public class rusher2 :enemy {
 			if(myTransform.position.x>-2.5 && scriptRef.ritnutiDoSad<scriptRef.numberRitnutih){
 				scriptRef.ritnutiDoSad++;
 				gameObject.rigidbody.velocity=new Vector3(Random.Range(-5,-12),Random.Range(14,22),0);
+				if(script.wave<60)
 				myTransform.GetChild(0).GetChild(0).animation.Play("banana trci",PlayMode.StopAll);
 				shoot=false;
 				pod=false;

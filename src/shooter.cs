@@ -115,6 +115,7 @@ public class shooter : enemy {
 		myTransform.gameObject.rigidbody.velocity = Vector3.zero;
 		// Shots start after 1 s and then repeat every 2 s until extraAction or a power cancels
 		// them.
+		CancelInvoke("fireWeapon");
 		InvokeRepeating("fireWeapon", 1, 2);
 	}
 	void OnTriggerEnter (Collider c) { //provera dal je u dosegu blendera
@@ -128,6 +129,7 @@ public class shooter : enemy {
 		if (c.name == "zonaEnemys") {
 			if (scriptRef.FanOn == false && pod) shoot = true;
 			myTransform.gameObject.rigidbody.velocity = Vector3.zero;
+			CancelInvoke("fireWeapon");
 			InvokeRepeating("fireWeapon", 0, 2);
 		}
 		if (c.name == "BlenderBotom") {
