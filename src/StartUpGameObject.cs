@@ -133,9 +133,8 @@ public class StartUpGameObject : MonoBehaviour {
 		}
 		GUI.contentColor = Color.white;
 
-		// GetKey stays true for every frame the key is held, and OnGUI runs several times per
-		// frame, so ShowAdExit can be called many times for one press.
-		if (Input.GetKey(KeyCode.Escape)) {
+		// GetKeyUp is true only in the frame the key is let go, not in every frame it is held.
+		if (Input.GetKeyUp(KeyCode.Escape)) {
 			using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 			{
 				using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
