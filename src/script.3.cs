@@ -1270,8 +1270,9 @@ public partial class script : MonoBehaviour
 											this.AnimateButton(GameObject.Find(this.ClickedOn), 2);
 										}
 										string released = this.RaycastFunctUpgrade(Input.mousePosition);
-										// Clears ClickedOn on release, so a later release without
-										// a press cannot trigger a button.
+										// Clears ClickedOn on every release, so a later release
+										// without a press cannot trigger a button.
+										if (released != this.ClickedOn) this.ClickedOn = string.Empty;
 										if (released == this.ClickedOn)
 										{
 											this.ClickedOn = string.Empty;

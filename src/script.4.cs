@@ -135,9 +135,8 @@ public partial class script : MonoBehaviour
 			trail.time=0.3f;
 		}
 		else{
-			// This compares a world point with the raw screen-space mouse position, so the two are
-			// rarely equal and nearly every frame adds a sample.
-			if ((Vector3)list[list.Count -1] != Input.mousePosition)
+			// A sample is added only when the pointer has moved since the last one.
+			if ((Vector3)list[list.Count -1] != Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition + Vector3.forward * -Mejn.transform.position.z))
 			{
 				list.Add (Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition + Vector3.forward * -Mejn.transform.position.z));
 				toMove.position=(Vector3)list[list.Count-1];	
@@ -709,7 +708,7 @@ public partial class script : MonoBehaviour
 			BubbleParts.transform.position=t.transform.position;
 			Destroy(((GameObject)Instantiate(BubbleParts)), 2);
 			Destroy(t);
-			t=new GameObject();
+			t=null;
 			existingBubbles--;
 			//reekstenduje se niz loptica
 			for(int i=0;i<bubbleNumber;i++)

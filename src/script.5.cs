@@ -109,10 +109,8 @@ public partial class script : MonoBehaviour
             }
             juice =juice+ this.juiceStep;
             points += val;
+            bonusTime = Time.time;
         }
-        // This overwrites the bonusTime = 0 set above, so after this call bonusTime always holds
-        // the current time.
-        bonusTime = Time.time;
         objects.Remove(objekat);
         SokParts.transform.particleSystem.Emit(10);
         // Name checks are substrings and are not exclusive. A later match replaces parts, so the

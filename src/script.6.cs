@@ -235,10 +235,10 @@ public partial class script : MonoBehaviour {
 			groupPos = prevPos;
 			for (int j = 0; j < groupAll && i < numberTotal; ) {
 			
-				// Picks a slot in 0..remaining. The else-if chain below splits that range into
+				// Picks a slot in 1..remaining. The else-if chain below splits that range into
 				// consecutive bands, one per enemy type, each as wide as what is left of that
 				// type. So types with more left to spawn are more likely to be picked.
-				int spawn = Random.Range (0, numberTotal - spawnedTotal - groupspawnedAll + 1);
+				int spawn = Random.Range (1, numberTotal - spawnedTotal - groupspawnedAll + 1);
 					
 					if (spawn <= numberReg - groupspawnedReg - spawnedReg){
 					// Random.Range(0,10) > 5 holds for 6..9, so 4 in 10 picks Regular and the rest

@@ -155,7 +155,7 @@ public partial class script : MonoBehaviour
 			Shooter.transform.GetChild(1).GetChild(0).renderer.sharedMaterial = Resources.Load("vocke4") as Material;
 			Letac.transform.GetChild(2).GetChild(0).renderer.sharedMaterial = Resources.Load("vocke4") as Material;
 			Lubenica.transform.GetChild(0).GetChild(0).renderer.sharedMaterial = Resources.Load("vocke4") as Material;
-			bubble.renderer.sharedMaterial = Resources.Load("vocke3") as Material;
+			bubble.renderer.sharedMaterial = Resources.Load("vocke4") as Material;
 		}
 		// Button handling relies on a single touch, as explained where AnimateButton1 saves the
 		// material.
