@@ -81,12 +81,14 @@ public class regular : enemy
 			{
 				scriptRef.ritnutiDoSad++;
 				shoot=false;
+				if(script.wave < 60)
 				myTransform.GetChild (0).GetChild (0).animation.Play("narandza trci",PlayMode.StopAll);
 				rigidbody.velocity = new Vector3(Random.Range(-5,-15),Random.Range(10,24),0);
 				CancelInvoke("Hit");
 				StopCoroutine("HitAnim");
 				pod=false;
 				shoot=false;
+				if(script.wave < 60)
 				myTransform.GetChild (0).GetChild (0).animation.Play("narandza trci",PlayMode.StopAll);
 				yield return new WaitForSeconds(0.5f);
 				yield return new WaitForSeconds(2);

@@ -86,6 +86,7 @@ public class regular2 : enemy
 					myTransform.GetChild (0).GetChild (0).animation.Play("narandza trci",PlayMode.StopAll);
 				}
 				shoot=false;
+				if(script.wave < 60)
 				myTransform.GetChild (0).GetChild (0).animation.Play("narandza trci",PlayMode.StopAll);
 				// Launch is 5..15 units per second backward and 12..21 upward, since integer
 				// Random.Range excludes the top value.
