@@ -883,7 +883,8 @@ public partial class script : MonoBehaviour
 								{
 									string released = this.RaycastFunct(Input.mousePosition);
 									// A button acts only when the press and the release land on
-									// the same object.
+									// the same object; any other release clears the press.
+									if (released != this.ClickedOn) this.ClickedOn = string.Empty;
 									if (released != string.Empty && released == this.ClickedOn)
 									{
 										this.AnimateButton1(GameObject.Find(released), 2);
